@@ -1,0 +1,56 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class LookToTarget : MonoBehaviour
+{
+    private GameObject arrowObject;
+
+    private GameObject targetObj;
+
+    public Transform target;
+
+    private GameObject targetObj1;
+
+    public Transform target1;
+
+    private Transform _me;
+
+    public GameObject turret;
+
+    public LookToTarget()
+    {
+    }
+
+    public virtual void Start()
+    {
+        if (!turret.activeInHierarchy)
+            target = (GameObject.FindWithTag("Enemy").GetComponent(typeof(Transform)) as Transform);
+    }
+
+    /// <summary>
+    /// Tags are looked up again every frame, so the aim follows whichever tagged object currently
+    /// exists; an active turret aims at "box", otherwise at "Enemy".
+    /// </summary>
+    public virtual void Update()
+    {
+        if (turret.activeInHierarchy)
+            target1 = (GameObject.FindWithTag("box").GetComponent(typeof(Transform)) as Transform);
+        else
+            target = (GameObject.FindWithTag("Enemy").GetComponent(typeof(Transform)) as Transform);
+        if (target != null)
+            transform.LookAt(target);
+        if (turret.activeInHierarchy)
+        {
+            Debug.Log("box");
+            transform.LookAt(target1);
+        }
+        else
+            transform.LookAt(target);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityScript.Lang;
+[Serializable]
+public class invisible : MonoBehaviour
+{
+    public Transform player;
+    public Transform LKplayerPos;
+    public invisible()
+    {
+    }
+    public virtual void Update()
+    {
+        RaycastHit raycastHit;
+        // Casts 50 units along the object's forward axis; mask -5 clears bit 2, so layer 2 is
+        // never hit.
+        if (Physics.Raycast(this.transform.position, this.transform.TransformDirection(Vector3.forward), out raycastHit, 50f, -5, default(QueryTriggerInteraction)))
+        {
+            // Only the first collider hit is tested, so a wall in front of an enemy hides it.
+            if (raycastHit.collider.gameObject.tag == "Enemy")
+            {
+                GunShooter.Shooting = true;
+                this.LKplayerPos = this.player;
+                print("Player found");
+            }
+            else
+            {
+                // Hits tagged neither "Enemy" nor "Wall" leave LKplayerPos unchanged.
+                if (raycastHit.collider.tag == "Wall")
+                {
+                    this.LKplayerPos = null;
+                    print("Player lost");
+                }
+                else
+                {
+                }
+            }
+        }
+        else
+        {
+        }
+    }
+    public virtual void Main()
+    {
+    }
+}

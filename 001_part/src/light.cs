@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityScript.Lang;
+/// <summary>
+/// Start and Update do nothing, so this component has no effect.
+/// </summary>
+[Serializable]
+public class light : MonoBehaviour
+{
+    public light()
+    {
+    }
+    public virtual void Start()
+    {
+        return;
+    }
+    public virtual void Update()
+    {
+        return;
+    }
+    public virtual void Main()
+    {
+    }
+}

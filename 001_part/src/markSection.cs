@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class markSection
+{
+    public Vector3 pos;
+
+    public Vector3 normal;
+
+    public Vector4 tangent;
+
+    public Vector3 posl;
+
+    public Vector3 posr;
+
+    public float intensity;
+
+    public int lastIndex;
+
+    /// <summary>
+    /// Vectors start at zero. intensity and lastIndex keep their default of 0 until set.
+    /// </summary>
+    public markSection()
+    {
+        pos = Vector3.zero;
+        normal = Vector3.zero;
+        tangent = Vector4.zero;
+        posl = Vector3.zero;
+        posr = Vector3.zero;
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+[System.Serializable]
+public class sreachRange : MonoBehaviour {
+	private GameObject targetObj;
+	public LookToTarget marines;
+	public float attackdis;
+	public GameObject myLight;
+	public Light s;
+	public Transform target;
+
+	public sreachRange () {}
+
+	public virtual void Start () {
+		marines.enabled = false;
+		GunShooter.Shooting = false;
+		// Only the first object tagged "Enemy" at start is tracked.
+		targetObj = GameObject.FindWithTag("Enemy");
+		target = (Transform)targetObj.GetComponent(typeof(Transform));
+		s = (Light)myLight.GetComponent(typeof(Light));
+	}
+
+	public virtual void Update () {
+		// Aiming and shooting are on only while the target is strictly within the light's range,
+		// checked every frame.
+		if (Vector3.Distance(transform.position, target.position) < s.range) {
+			marines.enabled = true;
+			GunShooter.Shooting = true;
+		} else {
+			marines.enabled = false;
+			GunShooter.Shooting = false;
+		}
+	}
+
+	public virtual void Main () {}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour.
+/// </summary>
+[System.Serializable]
+public class @switch : MonoBehaviour {
+	public @switch () {}
+
+	public virtual void Start () {}
+
+	public virtual void Update () {}
+
+	public virtual void Main () {}
+}
