@@ -106,7 +106,7 @@ public class enemylength1 : MonoBehaviour
 	{
 		GUI.skin = guiSkin;
 		// The tally is hidden while paused, after the level is cleared, or on game over.
-		if (!(GamePlay.isPause || pass || DamageManager1.isGameOver))
+		if (!(mainscript.isPause || pass || DamageManager1.isGameOver))
 		{
 			// Each of the four rows gets its cross once the count drops below 4, 3, 2 and 1
 			// respectively. With 2 enemies left, the first two rows are crossed.

@@ -24,7 +24,8 @@ public class mainscript : MonoBehaviour
 
 	public AudioClip buttonClick;
 
-	public bool isPause;
+	[NonSerialized]
+	public static bool isPause;
 
 	public bool showAdd = true;
 
@@ -33,6 +34,8 @@ public class mainscript : MonoBehaviour
 		// timeScale is global and survives scene loads. Without this reset, a scene reached from a
 		// paused or completed state would start frozen.
 		Time.timeScale = 1;
+		// isPause is static too, shared with enemylength1, and is reset for the same reason.
+		isPause = false;
 	}
 
 	public virtual void Update()
