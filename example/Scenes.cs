@@ -16,7 +16,7 @@ public static class Scenes
         }
     }
 
-    static Texture Art(string name) => new Texture2D { name = name, width = 32, height = 32 };
+    static Texture Art(string name) => new Texture2D { name = name, width = 32 };
 
     static AudioClip Sound(string name) => new AudioClip { name = name };
 

@@ -149,7 +149,11 @@ namespace UnityEngine
             MethodInfo m = b.Method(methodName);
             if (m == null || !b) return;
             try { m.Invoke(b, m.GetParameters().Length == 0 ? null : args); }
-            catch (TargetInvocationException e) { Report("log: " + e.InnerException.GetType().Name + " in " + b.GetType().Name + "." + methodName + ": " + e.InnerException.Message); }
+            catch (Exception e)
+            {
+                Exception cause = e.InnerException ?? e;
+                Report("log: " + cause.GetType().Name + " in " + b.GetType().Name + "." + methodName + ": " + cause.Message);
+            }
         }
 
         internal static void Send(GameObject g, string methodName, object arg)
@@ -244,8 +248,8 @@ namespace UnityEngine
                 else
                 {
                     Vector3 relative = Velocity(a) - Velocity(b);
-                    Engine.Send(a.gameObject, "OnCollision" + phase, new Collision { gameObject = b.gameObject, collider = b, relativeVelocity = relative });
-                    Engine.Send(b.gameObject, "OnCollision" + phase, new Collision { gameObject = a.gameObject, collider = a, relativeVelocity = -relative });
+                    Engine.Send(a.gameObject, "OnCollision" + phase, new Collision { gameObject = b.gameObject, relativeVelocity = relative });
+                    Engine.Send(b.gameObject, "OnCollision" + phase, new Collision { gameObject = a.gameObject, relativeVelocity = -relative });
                 }
             }
         }
@@ -266,7 +270,7 @@ namespace UnityEngine
                 float t = -b - MathF.Sqrt(disc);
                 if (t < 0f) t = -b + MathF.Sqrt(disc);
                 if (t < 0f || t > maxDistance || (hitInfo.collider != null && t >= hitInfo.distance)) continue;
-                hitInfo = new RaycastHit { collider = c, distance = t, point = origin + d * t };
+                hitInfo = new RaycastHit { collider = c, distance = t };
             }
             return hitInfo.collider != null;
         }
@@ -278,8 +282,5 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class AsyncOperation
-    {
-        public bool isDone;
-    }
+    public class AsyncOperation { }
 }

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { LinuxPlayer, WindowsEditor, WindowsPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, WindowsEditor }
 
     public static class Application
     {
@@ -39,7 +39,7 @@ namespace UnityEngine
         public static bool showCursor = true;
     }
 
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+    public enum AndroidActivityIndicatorStyle { Large }
 
     public static class Handheld
     {
@@ -160,7 +160,7 @@ namespace UnityEngine
                 : null;
     }
 
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum ScaleMode { StretchToFill }
 
     public class GUIStyle
     {

@@ -197,21 +197,25 @@ public class LevelTests
     {
         Play.Empty();
         var gatherer = Play.Make("gatherer").Add<SphereCollider>();
+        var receiver = Play.Make("receiver").Add<OnCollision2>();
+        receiver.transform.parent = gatherer.transform;
+        receiver.electric = receiver.shiedl = receiver.explosionPrefab = Play.Make("electric");
         var wreck = Engine.Prefab(Play.Make("wreck"));
         var pickup = Play.Make("pickup", 3).Add<Pickup>();
         pickup.gameObject.Add<SphereCollider>().isTrigger = true;
         pickup.target = gatherer.gameObject;
         pickup.autoCollect = true;
         pickup.activeDistance = 5;
-        pickup.callFunction = "GatherPickup";
+        pickup.callFunction = "delay1";
         pickup.wreck = wreck;
         var stray = Play.Make("stray", 30).Add<Pickup>();
         stray.activeDistance = 100;
         stray.lifeTime = 1;
         Play.Frames(5);
         Assert.InRange(pickup.transform.position.x, 0.5f, 2.5f);
+        receiver.electric.SetActive(true);
         Play.Frames(10);
-        Assert.False(pickup.gameObject);
+        Assert.False(pickup.gameObject || receiver.electric.activeSelf);
         Assert.NotNull(GameObject.Find("wreck(Clone)"));
         Play.Near(30, stray.transform.position.x);
         Play.Frames(40);
