@@ -99,26 +99,25 @@ namespace UnityEngine
                 if (o is Component c && !(o is Transform)) { c.destroyed = true; c.gameObject.components.Remove(c); continue; }
                 if (!(o is GameObject g) || !g) continue;
                 g.transform.parent?.children.Remove(g.transform);
-                foreach (Transform t in Tree(g.transform))
-                {
-                    foreach (MonoBehaviour b in t.gameObject.components.OfType<MonoBehaviour>()) Call(b, "OnDestroy");
-                    foreach (Component part in t.gameObject.components) part.destroyed = true;
-                    t.gameObject.destroyed = true;
-                    objects.Remove(t.gameObject);
-                }
+                foreach (Transform t in Tree(g.transform)) Remove(t.gameObject);
             }
             destroying.Clear();
             Physics.touching.RemoveWhere(p => !p.Item1 || !p.Item2);
             if (pendingLevel is int level)
             {
-                foreach (GameObject g in objects.ToList())
-                {
-                    foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>()) Call(b, "OnDestroy");
-                    g.destroyed = true;
-                }
+                foreach (GameObject g in objects.ToList()) Remove(g);
                 objects.Clear(); invokes.Clear(); coroutines.Clear(); Physics.touching.Clear(); destroying.Clear();
                 Load(level);
             }
+        }
+
+        // Takes an object out of the running scene; it and its components then compare equal to null.
+        static void Remove(GameObject g)
+        {
+            foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>()) Call(b, "OnDestroy");
+            foreach (Component part in g.components) part.destroyed = true;
+            g.destroyed = true;
+            objects.Remove(g);
         }
 
         static void Load(int level)
