@@ -12,11 +12,13 @@ private Transform myTransform;
 
 public void Start () {	
 	myTransform = transform;
+	if(player==null)
+		player = GameObject.FindWithTag("Player").transform;
 }
 
 void Update () {
 	
-	// player is static and shared by all instances. Until it is assigned, they all stay still.
+	// player is static and shared by all instances. Start takes the "Player"-tagged car when none is set or the last scene's is gone.
 	if(player)
 	{
 		target = player;			

@@ -154,12 +154,14 @@ public class ControlTests
 
         var chaser = Play.Make("chaser", z: 10).Add<Enemy_a1_v2>();
         chaser.transform.rotation = Quaternion.LookRotation(-Vector3.forward);
-        Enemy_a1_v2.player = null;
-        Play.Frames();
-        Assert.Equal(10f, chaser.transform.position.z);
-        Enemy_a1_v2.player = GameObject.FindWithTag("Player").transform;
         Play.Frames(5);
         Play.Near(8.8f, chaser.transform.position.z);
+        // In the next scene the last scene's player is gone, and the chaser turns to the new one.
+        Play.Empty();
+        Play.Make("player", 100, tag: "Player");
+        chaser = Play.Make("chaser").Add<Enemy_a1_v2>();
+        Play.Frames(25);
+        Assert.True(Off(chaser.transform, new Vector3(100, 0, 0)) < 45f);
     }
 
     [Fact]
