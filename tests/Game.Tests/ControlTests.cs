@@ -156,12 +156,14 @@ public class ControlTests
         chaser.transform.rotation = Quaternion.LookRotation(-Vector3.forward);
         Play.Frames(5);
         Play.Near(8.8f, chaser.transform.position.z);
-        // In the next scene the last scene's player is gone, and the chaser turns to the new one.
-        Play.Empty();
-        Play.Make("player", 100, tag: "Player");
+        // The game loads its next scene, which destroys the last one's player; the chaser takes the new one and drives to it.
+        Application.LoadLevel(99);
+        Play.Frames();
+        GameObject next = Play.Make("player", -40, tag: "Player");
         chaser = Play.Make("chaser").Add<Enemy_a1_v2>();
-        Play.Frames(25);
-        Assert.True(Off(chaser.transform, new Vector3(100, 0, 0)) < 45f);
+        Play.Frames(60);
+        Assert.Same(next.transform, Enemy_a1_v2.player);
+        Assert.True(chaser.transform.position.x < -5f && Off(chaser.transform, next.transform.position) < 45f);
     }
 
     [Fact]
