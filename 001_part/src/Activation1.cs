@@ -15,12 +15,13 @@ public Transform fighter;
 		marines.enabled=false;
 		GunShooter.Shooting=false;
 		targetObj = GameObject.FindWithTag("Enemy");
-		target = targetObj.GetComponent<Transform>();
+		target = targetObj?.GetComponent<Transform>();
 	}
 	
 	public void Update () {
-		// Aiming and shooting toggle together, and at exactly activationdistance both stay off.
-		if(Vector3.Distance (target.position, fighter.position) >= activationdistance)
+		// Aiming and shooting toggle together, and at exactly activationdistance, or with no enemy,
+		// both stay off.
+		if(target == null || Vector3.Distance (target.position, fighter.position) >= activationdistance)
 		{
 			marines.enabled=false;
 			GunShooter.Shooting=false;

@@ -20,18 +20,19 @@ public class Activation2 : MonoBehaviour {
 	}
 	
 	public void Update () {
-		// The enemy is looked up again each frame. If none is tagged, the previous target is kept.
+		// The enemy is looked up again each frame. If none is tagged, the previous target is kept,
+		// and once destroyed it compares equal to null, which counts as out of range.
 		targetObj = GameObject.FindWithTag("Enemy");
 		if (targetObj!=null) {target = targetObj.GetComponent<Transform>();}
 			
 		// Exactly one of these two branches runs, so a distance equal to activationdistance counts
 		// as in range.
-		if(Vector3.Distance (target.position, fighter.position) <= activationdistance)
+		if(target != null && Vector3.Distance (target.position, fighter.position) <= activationdistance)
 		{
 		   marines.enabled=true;	
 		   GunShooter1.Shooting=true;
 		}
-		if(Vector3.Distance (target.position, fighter.position) > activationdistance)
+		if(target == null || Vector3.Distance (target.position, fighter.position) > activationdistance)
 		{
 		   marines.enabled=false;
 		   GunShooter1.Shooting=false;

@@ -23,8 +23,9 @@ public class Activation3 : MonoBehaviour {
 	}
 	
 	public void Update () {
-		// Outside activationdistance AICarScript runs. Within it, EnemyAI takes over instead.
-		if(Vector3.Distance (target.position, fighter.position) >= activationdistance)
+		// Outside activationdistance, or with no enemy, AICarScript runs. Within it, EnemyAI takes
+		// over instead.
+		if(target == null || Vector3.Distance (target.position, fighter.position) >= activationdistance)
 		{
 			ch.enabled=false;
 			AI.enabled=true;

@@ -52,9 +52,8 @@ void  Update ()
 // one second after play begins.
 Invoke("delay1", 1);	
 	
-			// HP and 100 are both ints, so the quotient is a whole number: HP of 200 gives 2, and
-			// 99 gives 0.
-			HPB.fillAmount = HP/100;
+			// HP is divided as a float, so HP of 200 gives 2, and 99 gives 0.99.
+			HPB.fillAmount = HP/100f;
 
 	}
 

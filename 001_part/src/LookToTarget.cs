@@ -26,19 +26,20 @@ public class LookToTarget : MonoBehaviour
     public virtual void Start()
     {
         if (!turret.activeInHierarchy)
-            target = (GameObject.FindWithTag("Enemy").GetComponent(typeof(Transform)) as Transform);
+            target = (GameObject.FindWithTag("Enemy")?.GetComponent(typeof(Transform)) as Transform);
     }
 
     /// <summary>
     /// Tags are looked up again every frame, so the aim follows whichever tagged object currently
-    /// exists; an active turret aims at "box", otherwise at "Enemy".
+    /// exists; an active turret aims at "box", otherwise at "Enemy". With none, the aim stays as
+    /// it is.
     /// </summary>
     public virtual void Update()
     {
         if (turret.activeInHierarchy)
-            target1 = (GameObject.FindWithTag("box").GetComponent(typeof(Transform)) as Transform);
+            target1 = (GameObject.FindWithTag("box")?.GetComponent(typeof(Transform)) as Transform);
         else
-            target = (GameObject.FindWithTag("Enemy").GetComponent(typeof(Transform)) as Transform);
+            target = (GameObject.FindWithTag("Enemy")?.GetComponent(typeof(Transform)) as Transform);
         if (target != null)
             transform.LookAt(target);
         if (turret.activeInHierarchy)

@@ -92,11 +92,11 @@ public class levelslection : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		
-		PlayerPrefs.SetString("level1cleared", "false");
-		PlayerPrefs.SetString("level2cleared", "false");
-		PlayerPrefs.SetString("level3cleared", "false");
-		PlayerPrefs.SetString("level4cleared", "false");
+		// A key that is not "true" reads as not cleared; a cleared level keeps its "true".
+		if (PlayerPrefs.GetString("level1cleared") != "true") PlayerPrefs.SetString("level1cleared", "false");
+		if (PlayerPrefs.GetString("level2cleared") != "true") PlayerPrefs.SetString("level2cleared", "false");
+		if (PlayerPrefs.GetString("level3cleared") != "true") PlayerPrefs.SetString("level3cleared", "false");
+		if (PlayerPrefs.GetString("level4cleared") != "true") PlayerPrefs.SetString("level4cleared", "false");
 		GUI.DrawTexture(new Rect(SW * 0.0008f, SH * 0.0005f, SW * 1f, SH * 1f), LevelLocked);
 		if (GUI.Button(new Rect(SW * 0.205f, SH * 0.55f, SW * 0.22f, SH * 0.28f), string.Empty, skins.customStyles[12]))
 		{

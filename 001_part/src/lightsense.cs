@@ -39,7 +39,7 @@ public class lightsense : MonoBehaviour
 	public virtual void Update()
 	{
 		// The lookup repeats every frame because enemies can be destroyed. When none are left,
-		// target keeps the last found Transform.
+		// target keeps the last found Transform, which then compares equal to null.
 		targetObj = GameObject.FindWithTag("Enemy");
 		if (targetObj != null)
 		{
@@ -61,6 +61,14 @@ public class lightsense : MonoBehaviour
 
 	public virtual void DetectObject(Transform obj, float range, float sAngle)
 	{
+		// No enemy at all, or the last one found is destroyed: nothing is under the light.
+		if (obj == null)
+		{
+			eyeSight = 0;
+			marines.enabled = false;
+			GunShooter1.Shooting = false;
+			return;
+		}
 		Vector3 vectorToTarget = obj.position - transform.position;
 		distance = Vector3.Distance(obj.position, transform.position);
 		angle = Vector3.Angle(vectorToTarget, transform.forward);

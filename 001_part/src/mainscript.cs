@@ -29,6 +29,9 @@ public class mainscript : MonoBehaviour
 
 	public bool showAdd = true;
 
+	// Set by the pause button in OnGUI, where GUI controls must run; Update pauses on the next frame.
+	private bool pausePressed;
+
 	public virtual void Start()
 	{
 		// timeScale is global and survives scene loads. Without this reset, a scene reached from a
@@ -36,12 +39,16 @@ public class mainscript : MonoBehaviour
 		Time.timeScale = 1;
 		// isPause is static too, shared with enemylength1, and is reset for the same reason.
 		isPause = false;
+		// So are the level-complete flags: a level left with Menu would open the next one chosen
+		// with its panel.
+		enemylength1.pass = enemylength2.pass = enemylength3.pass = enemylength4.pass = false;
 	}
 
 	public virtual void Update()
 	{
-		if (GUI.Button(new Rect(SW * 0.9f, SH * 0.01f, SH * 0.108f, SH * 0.108f), texPause, guiSkin.customStyles[0]) || Input.GetKeyDown(KeyCode.Escape))
+		if (pausePressed || Input.GetKeyDown(KeyCode.Escape))
 		{
+			pausePressed = false;
 			// Pausing stops time and mutes every audio source through the listener. Both must be
 			// undone together on resume.
 			Time.timeScale = 0;
@@ -147,6 +154,10 @@ public class mainscript : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
+		if (GUI.Button(new Rect(SW * 0.9f, SH * 0.01f, SH * 0.108f, SH * 0.108f), texPause, guiSkin.customStyles[0]))
+		{
+			pausePressed = true;
+		}
 		if (isPause)
 		{
 			DrawPauseDialog();

@@ -25,6 +25,9 @@ public class nearest : MonoBehaviour {
 		int i = 0;
 		var gameObjects = taggedGameObjects;
 		for (int goIndex = gameObjects.Length; i < goIndex; ++i) {
+			// A tagged object destroyed since Start compares equal to null and is passed over.
+			if (gameObjects[i] == null)
+				continue;
 			var position = gameObjects[i].transform.position;
 			// Distance is measured in the horizontal plane: the target's y is used for both
 			// points, so height differences are ignored.

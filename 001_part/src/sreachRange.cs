@@ -16,14 +16,14 @@ public class sreachRange : MonoBehaviour {
 		GunShooter.Shooting = false;
 		// Only the first object tagged "Enemy" at start is tracked.
 		targetObj = GameObject.FindWithTag("Enemy");
-		target = (Transform)targetObj.GetComponent(typeof(Transform));
+		target = (Transform)targetObj?.GetComponent(typeof(Transform));
 		s = (Light)myLight.GetComponent(typeof(Light));
 	}
 
 	public virtual void Update () {
-		// Aiming and shooting are on only while the target is strictly within the light's range,
-		// checked every frame.
-		if (Vector3.Distance(transform.position, target.position) < s.range) {
+		// Aiming and shooting are on only while the target exists and is strictly within the light's
+		// range, checked every frame.
+		if (target != null && Vector3.Distance(transform.position, target.position) < s.range) {
 			marines.enabled = true;
 			GunShooter.Shooting = true;
 		} else {

@@ -15,12 +15,14 @@ public class Tracker : MonoBehaviour
 	private void  Start ()
 	{
 		targetObj = GameObject.FindWithTag("Enemy");
-		target = targetObj.GetComponent<Transform>();
+		target = targetObj?.GetComponent<Transform>();
 		this.baseRotation = transform.rotation;
 	}
 	
 	private void  Update ()
 	{
+		if (target == null)
+			return;
 		Vector3 targetDirection = target.position - transform.position;
 		targetDirection.z = 0f;
 		Quaternion newRot = Quaternion.LookRotation(targetDirection);

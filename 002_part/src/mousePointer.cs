@@ -10,22 +10,25 @@ public class mousePointer : MonoBehaviour
 
 	private void  Start ()
 	{
-		myTransform = GameObject.FindWithTag("Enemy").GetComponent<Transform>();
-		myCamera = GameObject.FindWithTag("Enemy").GetComponent<Camera>();
+		myTransform = GameObject.FindWithTag("Enemy")?.GetComponent<Transform>();
+		myCamera = GameObject.FindWithTag("Enemy")?.GetComponent<Camera>();
 		myTransform = transform;
 		Screen.showCursor = false;
 	}
 	
 	private void  Update ()
 	{
-		myTransform = GameObject.FindWithTag("Enemy").GetComponent<Transform>();
-		myCamera = GameObject.FindWithTag("Enemy").GetComponent<Camera>();
+		myTransform = GameObject.FindWithTag("Enemy")?.GetComponent<Transform>();
+		myCamera = GameObject.FindWithTag("Enemy")?.GetComponent<Camera>();
 		myTransform = transform;
 		Screen.showCursor = false;
 	}
 	
 	private void  OnGUI ()
 	{
+		// With no enemy there is nothing to point at.
+		if (myCamera == null)
+			return;
 		Vector3 cursorPos = myCamera.WorldToScreenPoint(myTransform.position);
 		// WorldToScreenPoint counts y from the bottom while GUI counts from the top, so y is
 		// flipped here.

@@ -87,7 +87,9 @@ namespace UnityEngine
                 coroutines.Remove(due);
                 if (due.Item1 && due.Item1.gameObject.activeInHierarchy) Resume(due.Item1, due.Item2);
             }
+            GUI.inside = true;
             foreach (MonoBehaviour b in Behaviours(true)) Call(b, "OnGUI");
+            GUI.inside = false;
             EndFrame();
             Input.NextFrame();
         }

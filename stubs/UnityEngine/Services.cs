@@ -179,8 +179,14 @@ namespace UnityEngine
         public static GUISkin skin;
         public static int depth;
         public static Color color = Color.white;
+        internal static bool inside;
 
-        static void Draw(string kind, Rect rect, string what) => Engine.Drawn.Add((kind, rect, what));
+        // As in the engine, the controls work only while OnGUI runs.
+        static void Draw(string kind, Rect rect, string what)
+        {
+            if (!inside) throw new ArgumentException("You can only call GUI functions from inside OnGUI.");
+            Engine.Drawn.Add((kind, rect, what));
+        }
 
         public static bool Button(Rect position, string text, GUIStyle style)
         {

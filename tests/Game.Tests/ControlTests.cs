@@ -60,23 +60,62 @@ public class ControlTests
         enemy.position = new Vector3(12, 0, 0);
         Play.Frames();
         Assert.False(search.marines.enabled || GunShooter.Shooting);
+
+        // No enemy at start, then the last one destroyed: nothing throws, and all is off.
+        Play.Empty();
+        Play.Make("player", tag: "Player");
+        fighter = Play.Make("fighter").transform;
+        one = Play.Make("one").Add<Activation1>();
+        one.marines = Play.Make("aim").Add<LookToTarget1>();
+        one.fighter = fighter;
+        two = Play.Make("two").Add<Activation2>();
+        two.marines = Marines();
+        two.fighter = fighter;
+        two.activationdistance = 10;
+        search = Play.Make("search").Add<sreachRange>();
+        search.marines = Marines();
+        search.myLight = Play.Make("light");
+        search.myLight.Add<Light>();
+        var handover = Play.Make("car").Add<Activation3>();
+        handover.ch = handover.gameObject.Add<EnemyAI>();
+        handover.AI = handover.gameObject.Add<AICarScript>();
+        handover.fighter = fighter;
+        Marines().turret.SetActive(true);
+        Play.Make("tracker").Add<Tracker>();
+        Play.Make("pointer").Add<mousePointer>();
+        Play.Frames();
+        Assert.True(handover.AI.enabled && !handover.ch.enabled);
+        enemy = Play.Make("enemy", 5, tag: "Enemy").transform;
+        Play.Frames();
+        Assert.True(two.marines.enabled && GunShooter1.Shooting);
+        Object.Destroy(enemy.gameObject);
+        Play.Frames(2);
+        Assert.False(two.marines.enabled || GunShooter1.Shooting);
+        Assert.DoesNotContain(Engine.Events, e => e.Contains("Exception"));
     }
 
     [Fact]
     public void TheLightSensesWithinThirtyDegreesAndTheRayFindsAnUnhiddenEnemy()
     {
         Play.Empty();
-        Transform enemy = Play.Make("enemy", 2, 5, "Enemy").transform;
         var sense = Play.Make("sense").Add<lightsense>();
         sense.gameObject.Add<Light>().spotAngle = 60;
         sense.light1 = sense.GetComponent<Light>();
         sense.marines = Marines();
+        Play.Frames();
+        Transform enemy = Play.Make("enemy", 2, 5, "Enemy").transform;
         Play.Frames();
         Assert.True(sense.marines.enabled && GunShooter1.Shooting);
         Assert.True(Play.Shows("Angle: 21.80") && Play.Shows("Distance: 5.39"));
         enemy.position = new Vector3(5, 0, 5);
         Play.Frames();
         Assert.False(sense.marines.enabled || GunShooter1.Shooting);
+        enemy.position = new Vector3(2, 0, 5);
+        Play.Frames();
+        Object.Destroy(enemy.gameObject);
+        Play.Frames(2);
+        Assert.False(sense.marines.enabled || GunShooter1.Shooting);
+        Assert.DoesNotContain(Engine.Events, e => e.Contains("Exception"));
 
         Play.Empty();
         var eye = Play.Make("eye").Add<invisible>();

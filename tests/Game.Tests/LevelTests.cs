@@ -29,6 +29,7 @@ public class LevelTests
 
         PlayerPrefs.SetInt("chartboost", 0);
         Play.Press("pause");
+        Play.Frames();
         Assert.True(Play.Shows("pausedDialog"));
         Assert.Equal(0, PlayerPrefs.GetInt("chartboost"));
         Play.Press("game/2");
@@ -76,6 +77,10 @@ public class LevelTests
         ClearEnemies();
         Play.Press("game/1");
         Assert.Equal(0, Application.loadedLevel);
+        // A level then chosen from the selection opens without the last one's panel.
+        Application.LoadLevel(4);
+        Play.Frames(2);
+        Assert.False(Play.Shows("levelComplete"));
     }
 
     [Fact]

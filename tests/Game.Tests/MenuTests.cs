@@ -106,6 +106,14 @@ public class MenuTests
         Play.Press("levels/12");
         Play.Press("levels/9");
         Assert.Equal(2, Application.loadedLevel);
+
+        // A cleared level 1 stays cleared and unlocks level 2.
+        Play.Start(1);
+        PlayerPrefs.SetString("level1cleared", "true");
+        Play.Frames();
+        Play.Press("levels/13");
+        Play.Press("levels/9");
+        Assert.Equal(3, Application.loadedLevel);
     }
 
     [Fact]
