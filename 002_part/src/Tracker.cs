@@ -17,6 +17,8 @@ public class Tracker : MonoBehaviour
 		targetObj = GameObject.FindWithTag("Enemy");
 		target = targetObj?.GetComponent<Transform>();
 		this.baseRotation = transform.rotation;
+		// Until a direction within maxAngle is seen, the turret holds its start rotation.
+		this.targetRotation = this.baseRotation;
 	}
 	
 	private void  Update ()
