@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// One of GunShooter's guns. A missile pickup (OnCollision2) arms it with miss and a count of 0;
 /// each launch adds to count, and GunShooter fires only while count is 0, so a pickup gives one

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Counts "Enemy"-tagged objects every frame and publishes the result through static fields, so

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityScript.Lang;
 /// <summary>
 /// Watches the scene for objects tagged "Enemy" and, once none remain, shows the turret, stops
 /// GunShooter1 firing and records level 4 as cleared.

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityScript.Lang;
 [Serializable]
 public class invisible : MonoBehaviour
 {

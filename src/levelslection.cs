@@ -1,8 +1,6 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Level-selection screen. It keeps one chosen level out of five and starts it with the play

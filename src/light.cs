@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
-using UnityScript.Lang;
 /// <summary>
 /// Start and Update do nothing, so this component has no effect.
 /// </summary>

@@ -1,6 +1,4 @@
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Targets the first "Enemy"-tagged object. It enables marines and the gun only while that object

@@ -1,8 +1,6 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Pause and level-complete dialogs for a gameplay scene.
