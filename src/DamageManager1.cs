@@ -68,11 +68,11 @@ Invoke("delay1", 1);
 			if (playerHealth <= 0) Dead();
 
 			
-			if (playerHealth <= 15) audio.PlayOneShot(Alarm,(float)8);
+			if (playerHealth <= 15) audio.PlayOneShot(Alarm,8f);
 	
 	if (playerHealth <= 5)
 		{
-		audio.PlayOneShot(damagesound, (float)8);
+		audio.PlayOneShot(damagesound, 8f);
 		partical1.SetActive(true);
 		}
 }

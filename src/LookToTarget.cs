@@ -25,7 +25,7 @@ public class LookToTarget : MonoBehaviour
     public virtual void Start()
     {
         if (!turret.activeInHierarchy)
-            target = (GameObject.FindWithTag("Enemy")?.GetComponent(typeof(Transform)) as Transform);
+            target = GameObject.FindWithTag("Enemy")?.GetComponent<Transform>();
     }
 
     /// <summary>
@@ -36,9 +36,9 @@ public class LookToTarget : MonoBehaviour
     public virtual void Update()
     {
         if (turret.activeInHierarchy)
-            target1 = (GameObject.FindWithTag("box")?.GetComponent(typeof(Transform)) as Transform);
+            target1 = GameObject.FindWithTag("box")?.GetComponent<Transform>();
         else
-            target = (GameObject.FindWithTag("Enemy")?.GetComponent(typeof(Transform)) as Transform);
+            target = GameObject.FindWithTag("Enemy")?.GetComponent<Transform>();
         if (target != null)
             transform.LookAt(target);
         if (turret.activeInHierarchy)

@@ -18,7 +18,7 @@ public class LookToTarget1 : MonoBehaviour
     {
         // The first object tagged "Enemy" is taken once at Start and is never searched for again.
         targetObj = GameObject.FindWithTag("Enemy");
-        target = (Transform) targetObj?.GetComponent(typeof(Transform));
+        target = targetObj?.GetComponent<Transform>();
     }
 
     public virtual void Update()

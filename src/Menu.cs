@@ -108,8 +108,8 @@ public class Menu : MonoBehaviour
         // The help screen hides every other panel. A full-screen button dismisses it on any tap.
         if (ishelpButtonClick)
         {
-            GUI.DrawTexture(new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), helpText);
-            if (GUI.Button(new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), string.Empty, mySkin.customStyles[0])) ishelpButtonClick = false;
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), helpText);
+            if (GUI.Button(new Rect(0f, 0f, Screen.width, Screen.height), string.Empty, mySkin.customStyles[0])) ishelpButtonClick = false;
         }
         else 
         {
@@ -117,7 +117,7 @@ public class Menu : MonoBehaviour
             // is open.
             if (!isQuit && !settingbool)
             {
-                GUI.DrawTexture(new Rect(0f, Screen.height * 0.69f, (float) Screen.width, Screen.height * 0.22f), back);
+                GUI.DrawTexture(new Rect(0f, Screen.height * 0.69f, Screen.width, Screen.height * 0.22f), back);
                 if (GUI.Button(new Rect(SW * 0.39f, SH * 0.73f, SW * 0.2f, SH * 0.15f), string.Empty, mySkin.customStyles[5]))
                 {
                     if (PlayerPrefs.GetString("SoundOn") == "True") audio.PlayOneShot(buttonClick, 2f);
@@ -154,7 +154,7 @@ public class Menu : MonoBehaviour
             // drawn later and covers the quit dialog.
             if (settingbool)
             {
-                GUI.DrawTexture(new Rect(0f, 0f, (float) Screen.width, (float) Screen.height), setting);
+                GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), setting);
                 if (GUI.Button(new Rect(SW * 0.78f, SH * 0.1f, SW * 0.2f, SH * 0.1f), string.Empty, mySkin.customStyles[11]))
                 {
                     settingbool = false;

@@ -12,7 +12,7 @@ public class NevMesh1 : MonoBehaviour
 
     public virtual void Start()
     {
-        agent = (NavMeshAgent) GetComponent(typeof(NavMeshAgent));
+        agent = GetComponent<NavMeshAgent>();
     }
 
     public virtual void Update()

@@ -26,7 +26,7 @@ public class OnCollision : MonoBehaviour
     public virtual void OnCollisionEnter(Collision collision)
     {
         if (collision.gameObject.tag == "Player")
-            ((DamageManager1)collision.gameObject.GetComponent(typeof(DamageManager1)))
+            collision.gameObject.GetComponent<DamageManager1>()
                 .ApplyDamage(this.Damage);
     }
 

@@ -26,7 +26,7 @@ public class OnCollision1 : MonoBehaviour
     public virtual void OnCollisionEnter(Collision collision)
     {
         if (collision.gameObject.tag == "Enemy")
-            ((DamageManager)collision.gameObject.GetComponent(typeof(DamageManager))).ApplyDamage(this.Damage);
+            collision.gameObject.GetComponent<DamageManager>().ApplyDamage(this.Damage);
     }
 
     public virtual void Main()

@@ -26,7 +26,7 @@ public class fadetransition : MonoBehaviour
         // Negative depth draws this overlay above GUI with higher depth.
         GUI.depth = -10;
         GUI.color = this.currentColor;
-        GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.fadeTexture);
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.fadeTexture);
     }
     public virtual void FixedUpdate()
     {

@@ -16,7 +16,7 @@ public class hitscript1 : MonoBehaviour
             // Only hits from "Enemy" faster than 10 units per second spawn an explosion.
             if (10f < col.relativeVelocity.magnitude)
             {
-                UnityEngine.Object.Instantiate(this.explosionPrefab, this.transform.position, Quaternion.identity);
+                Instantiate(this.explosionPrefab, this.transform.position, Quaternion.identity);
             }
             else
             {
@@ -37,7 +37,7 @@ public class hitscript1 : MonoBehaviour
     }
     public virtual void destroyCar()
     {
-        UnityEngine.Object.Destroy(this.gameObject);
+        Destroy(this.gameObject);
     }
     public virtual void Main()
     {

@@ -30,7 +30,7 @@ public class lightsense : MonoBehaviour
 		targetObj = GameObject.FindWithTag("Enemy");
 		if (targetObj != null)
 		{
-			target = (Transform) (targetObj.GetComponent(typeof(Transform)));
+			target = targetObj.GetComponent<Transform>();
 		}
 	}
 
@@ -41,7 +41,7 @@ public class lightsense : MonoBehaviour
 		targetObj = GameObject.FindWithTag("Enemy");
 		if (targetObj != null)
 		{
-			target = (Transform) (targetObj.GetComponent(typeof(Transform)));
+			target = targetObj.GetComponent<Transform>();
 		}
 	}
 

@@ -4,7 +4,7 @@ using UnityEngine;
 public class nearest : MonoBehaviour {
 	public string searchTag;
 	public float nearestDistanceSqr;
-	public UnityEngine.GameObject[] taggedGameObjects;
+	public GameObject[] taggedGameObjects;
 	public Transform nearestObj;
 	public Transform otherTrans;
 
@@ -14,7 +14,7 @@ public class nearest : MonoBehaviour {
 
 	public virtual void Start () {
 		// The tagged set is captured once; objects tagged later are never considered.
-		taggedGameObjects = UnityEngine.GameObject.FindGameObjectsWithTag(searchTag);
+		taggedGameObjects = GameObject.FindGameObjectsWithTag(searchTag);
 	}
 
 	/// <summary>

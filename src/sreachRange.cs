@@ -16,8 +16,8 @@ public class sreachRange : MonoBehaviour {
 		GunShooter.Shooting = false;
 		// Only the first object tagged "Enemy" at start is tracked.
 		targetObj = GameObject.FindWithTag("Enemy");
-		target = (Transform)targetObj?.GetComponent(typeof(Transform));
-		s = (Light)myLight.GetComponent(typeof(Light));
+		target = targetObj?.GetComponent<Transform>();
+		s = myLight.GetComponent<Light>();
 	}
 
 	public virtual void Update () {
