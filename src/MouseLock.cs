@@ -54,22 +54,22 @@ public class MouseLock : MonoBehaviour
                     rotationY = ClampAngle(rotationY, minimumY, maximumY);
                     // Yaw about world up is applied before pitch, and both are relative to
                     // originalRotation, so the result never drifts from accumulated error.
-                    Quaternion quaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
-                    Quaternion quaternion2 = Quaternion.AngleAxis(rotationY, -Vector3.right);
-                    transform.localRotation = originalRotation * quaternion * quaternion2;
+                    Quaternion xQuaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
+                    Quaternion yQuaternion = Quaternion.AngleAxis(rotationY, -Vector3.right);
+                    transform.localRotation = originalRotation * xQuaternion * yQuaternion;
                 }
                 else if (axes == RotationAxes.MouseX)
                 {
                     rotationX += Input.GetAxis("Mouse X") * sensitivityX;
-                    Quaternion quaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
-                    transform.localRotation = originalRotation * quaternion;
+                    Quaternion xQuaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
+                    transform.localRotation = originalRotation * xQuaternion;
                 }
                 else
                 {
                     rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
                     rotationY = ClampAngle(rotationY, minimumY, maximumY);
-                    Quaternion quaternion2 = Quaternion.AngleAxis(-rotationY, Vector3.right);
-                    transform.localRotation = originalRotation * quaternion2;
+                    Quaternion yQuaternion = Quaternion.AngleAxis(-rotationY, Vector3.right);
+                    transform.localRotation = originalRotation * yQuaternion;
                 }
         }
         else if (Input.touchCount > 0 && rectRotate.Contains(Input.GetTouch(0).position))
@@ -80,23 +80,23 @@ public class MouseLock : MonoBehaviour
                 rotationY += Input.GetTouch(0).deltaPosition.y * sensitivityY;
                 rotationX = ClampAngle(rotationX, minimumX, maximumX);
                 rotationY = ClampAngle(rotationY, minimumY, maximumY);
-                Quaternion quaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
-                Quaternion quaternion2 = Quaternion.AngleAxis(rotationY, -Vector3.right);
-                transform.localRotation = originalRotation * quaternion * quaternion2;
+                Quaternion xQuaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
+                Quaternion yQuaternion = Quaternion.AngleAxis(rotationY, -Vector3.right);
+                transform.localRotation = originalRotation * xQuaternion * yQuaternion;
             }
             else if (axes == RotationAxes.MouseX)
             {
                 rotationX += Input.GetTouch(0).deltaPosition.x * sensitivityX;
                 rotationX = ClampAngle(rotationX, minimumX, maximumX);
-                Quaternion quaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
-                transform.localRotation = originalRotation * quaternion;
+                Quaternion xQuaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
+                transform.localRotation = originalRotation * xQuaternion;
             }
             else
             {
                 rotationY += Input.GetTouch(0).deltaPosition.y * sensitivityY;
                 rotationY = ClampAngle(rotationY, minimumY, maximumY);
-                Quaternion quaternion2 = Quaternion.AngleAxis(-rotationY, Vector3.right);
-                transform.localRotation = originalRotation * quaternion2;
+                Quaternion yQuaternion = Quaternion.AngleAxis(-rotationY, Vector3.right);
+                transform.localRotation = originalRotation * yQuaternion;
             }
     }
 

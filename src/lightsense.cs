@@ -70,10 +70,10 @@ public class lightsense : MonoBehaviour
 		Vector3 vectorToTarget = obj.position - transform.position;
 		distance = Vector3.Distance(obj.position, transform.position);
 		angle = Vector3.Angle(vectorToTarget, transform.forward);
-		// Example: range 10, distance 5, minDistance 0 gives temp 150. A spot angle of 60 and
-		// angle 15 give (60 + 30) / 60 = 1.5, so eyeSight is 225.
-		float temp = ((range + distance) / (range + minDistance)) * 100;
-		eyeSight = ((sAngle + (angle * 2)) / sAngle) * temp;
+		// Example: range 10, distance 5, minDistance 0 gives distancePercent 150. A spot angle of 60
+		// and angle 15 give (60 + 30) / 60 = 1.5, so eyeSight is 225.
+		float distancePercent = ((range + distance) / (range + minDistance)) * 100;
+		eyeSight = ((sAngle + (angle * 2)) / sAngle) * distancePercent;
 		// The 30-degree limit is fixed; the spot angle only feeds eyeSight.
 		if ((distance < light1.range) && (angle <= 30))
 		{

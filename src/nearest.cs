@@ -22,20 +22,18 @@ public class nearest : MonoBehaviour {
 	/// shrinks over the object's life.
 	/// </summary>
 	public virtual Transform Update () {
-		int i = 0;
-		var gameObjects = taggedGameObjects;
-		for (int goIndex = gameObjects.Length; i < goIndex; ++i) {
+		for (int i = 0; i < taggedGameObjects.Length; ++i) {
 			// A tagged object destroyed since Start compares equal to null and is passed over.
-			if (gameObjects[i] == null)
+			if (taggedGameObjects[i] == null)
 				continue;
-			var position = gameObjects[i].transform.position;
+			var position = taggedGameObjects[i].transform.position;
 			// Distance is measured in the horizontal plane: the target's y is used for both
 			// points, so height differences are ignored.
 			var diff = (position - new Vector3(otherTrans.position.x, position.y, otherTrans.position.z));
 			var currDistanceSqr = diff.sqrMagnitude;
 			if (currDistanceSqr >= nearestDistanceSqr)
 				continue;
-			nearestObj = gameObjects[i].transform;
+			nearestObj = taggedGameObjects[i].transform;
 			nearestDistanceSqr = currDistanceSqr;
 		}
 		return nearestObj;
