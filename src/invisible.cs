@@ -11,9 +11,9 @@ public class invisible : MonoBehaviour
     public virtual void Update()
     {
         RaycastHit raycastHit;
-        // Casts 50 units along the object's forward axis; mask -5 clears bit 2, so layer 2 is
-        // never hit.
-        if (Physics.Raycast(this.transform.position, this.transform.TransformDirection(Vector3.forward), out raycastHit, 50f, -5, default(QueryTriggerInteraction)))
+        // Casts 50 units along the object's forward axis; the default layers leave out layer 2, so
+        // it is never hit.
+        if (Physics.Raycast(this.transform.position, this.transform.TransformDirection(Vector3.forward), out raycastHit, 50f, Physics.DefaultRaycastLayers, QueryTriggerInteraction.UseGlobal))
         {
             // Only the first collider hit is tested, so a wall in front of an enemy hides it.
             if (raycastHit.collider.gameObject.tag == "Enemy")

@@ -224,6 +224,9 @@ namespace UnityEngine
 
     public static class Physics
     {
+        /// <summary>Every layer but layer 2, which raycasts leave out.</summary>
+        public const int DefaultRaycastLayers = -5;
+
         internal static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         // Moves bodies by their velocity, then sends enter and exit messages for the pairs of
