@@ -8,10 +8,6 @@ public class ChangeWater : MonoBehaviour
 
     private int currentIndex;
 
-    public ChangeWater()
-    {
-    }
-
     public virtual void Update()
     {
         // Any key advances one step and wraps to 0 past the last entry; with 3 waters: 0,1,2,0.

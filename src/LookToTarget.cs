@@ -18,10 +18,6 @@ public class LookToTarget : MonoBehaviour
 
     public GameObject turret;
 
-    public LookToTarget()
-    {
-    }
-
     public virtual void Start()
     {
         if (!turret.activeInHierarchy)

@@ -26,7 +26,4 @@ public class Touch1 : MonoBehaviour
 			}                     
 		}
 	}
-	public Touch1()
-	{
-	}
 }

@@ -27,7 +27,4 @@ public class Touch2 : MonoBehaviour
 			}                     
 		}
 	}
-	public Touch2()
-	{
-	}
 }

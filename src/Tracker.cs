@@ -37,7 +37,4 @@ public class Tracker : MonoBehaviour
 		
 		transform.rotation = Quaternion.Slerp(transform.rotation, this.targetRotation, Time.deltaTime * 2f);
 	}
-	public Tracker()
-	{
-	}
 }

@@ -16,12 +16,6 @@ public class enemylength2 : MonoBehaviour
     public int counter;
     [NonSerialized]
     public static bool pass;
-    public enemylength2()
-    {
-    }
-    static enemylength2()
-    {
-    }
     public virtual void Start()
     {
         this.turret.SetActive(false);
@@ -37,7 +31,7 @@ public class enemylength2 : MonoBehaviour
         enemylength2.enemycount = this.enemy.Length;
         // Once the count reaches zero this branch repeats every frame, rewriting the cleared flag
         // each time.
-        if (0 >= enemylength2.enemycount)
+        if (enemylength2.enemycount <= 0)
         {
             this.turret.SetActive(true);
             PlayerPrefs.SetString("level2cleared", "true");
@@ -45,17 +39,11 @@ public class enemylength2 : MonoBehaviour
             enemylength2.pass = true;
             // counter makes track get set only on the first cleared frame; reset counter to 0 to
             // raise it again.
-            if (0 == this.counter)
+            if (this.counter == 0)
             {
                 enemylength2.track = true;
                 this.counter = 1;
             }
-            else
-            {
-            }
-        }
-        else
-        {
         }
     }
     public virtual void OnGUI()

@@ -16,12 +16,6 @@ public class enemylength3 : MonoBehaviour
     public int counter;
     [NonSerialized]
     public static bool pass;
-    public enemylength3()
-    {
-    }
-    static enemylength3()
-    {
-    }
     public virtual void Start()
     {
         enemylength3.pass = false;
@@ -37,7 +31,7 @@ public class enemylength3 : MonoBehaviour
         enemylength3.enemycount = this.enemy.Length;
         // Once the count reaches zero this branch repeats every frame, rewriting the cleared flag
         // each time.
-        if (0 >= enemylength3.enemycount)
+        if (enemylength3.enemycount <= 0)
         {
             this.turret.SetActive(true);
             PlayerPrefs.SetString("level3cleared", "true");
@@ -45,17 +39,11 @@ public class enemylength3 : MonoBehaviour
             enemylength3.pass = true;
             // counter makes track get set only on the first cleared frame; reset counter to 0 to
             // raise it again.
-            if (0 == this.counter)
+            if (this.counter == 0)
             {
                 enemylength3.track = true;
                 this.counter = 1;
             }
-            else
-            {
-            }
-        }
-        else
-        {
         }
     }
     public virtual void OnGUI()

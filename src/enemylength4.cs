@@ -16,12 +16,6 @@ public class enemylength4 : MonoBehaviour
     public int counter;
     [NonSerialized]
     public static bool pass;
-    public enemylength4()
-    {
-    }
-    static enemylength4()
-    {
-    }
     public virtual void Start()
     {
         enemylength4.pass = false;
@@ -37,7 +31,7 @@ public class enemylength4 : MonoBehaviour
         enemylength4.enemycount = this.enemy.Length;
         // Once the count reaches zero this branch repeats every frame, rewriting the cleared flag
         // each time.
-        if (0 >= enemylength4.enemycount)
+        if (enemylength4.enemycount <= 0)
         {
             this.turret.SetActive(true);
             PlayerPrefs.SetString("level4cleared", "true");
@@ -45,17 +39,11 @@ public class enemylength4 : MonoBehaviour
             enemylength4.pass = true;
             // counter makes track get set only on the first cleared frame; reset counter to 0 to
             // raise it again.
-            if (0 == this.counter)
+            if (this.counter == 0)
             {
                 enemylength4.track = true;
                 this.counter = 1;
             }
-            else
-            {
-            }
-        }
-        else
-        {
         }
     }
     public virtual void OnGUI()

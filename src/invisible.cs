@@ -5,9 +5,6 @@ public class invisible : MonoBehaviour
 {
     public Transform player;
     public Transform LKplayerPos;
-    public invisible()
-    {
-    }
     public virtual void Update()
     {
         RaycastHit raycastHit;
@@ -30,13 +27,7 @@ public class invisible : MonoBehaviour
                     this.LKplayerPos = null;
                     print("Player lost");
                 }
-                else
-                {
-                }
             }
-        }
-        else
-        {
         }
     }
     public virtual void Main()

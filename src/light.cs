@@ -6,9 +6,6 @@ using UnityEngine;
 [Serializable]
 public class light : MonoBehaviour
 {
-    public light()
-    {
-    }
     public virtual void Start()
     {
         return;

@@ -38,7 +38,4 @@ public class mousePointer : MonoBehaviour
 		// point.
 		GUI.DrawTexture(new Rect(cursorPos.x * 0.533f, cursorPos.y * 0.19f, cursorWidth, cursorHeight), cursorImage);
 	}
-	public mousePointer()
-	{
-	}
 }

@@ -5,8 +5,6 @@ public class partcls : MonoBehaviour {
 
 	public Transform explosionPrefab;
 
-	public partcls () {}
-
 	public virtual void Start () {}
 
 	public virtual void Update () {}

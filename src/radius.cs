@@ -5,8 +5,6 @@ public class radius : MonoBehaviour {
 	public EnemyAI ch;
 	public AICarScript AI;
 
-	public radius () {}
-
 	public virtual void Start () {
 		ch.enabled = false;
 	}

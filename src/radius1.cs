@@ -5,8 +5,6 @@ public class radius1 : MonoBehaviour {
 	public EnemyAI ch;
 	public AICarScript AI;
 
-	public radius1 () {}
-
 	public virtual void Start () {
 		ch.enabled = false;
 	}

@@ -34,7 +34,4 @@ public class rotate : MonoBehaviour
 			s2.SetActive(false);
 		}
 	}
-	public rotate()
-	{
-	}
 }

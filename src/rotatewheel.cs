@@ -2,8 +2,6 @@ using UnityEngine;
 
 [System.Serializable]
 public class rotatewheel : MonoBehaviour {
-	public rotatewheel () {}
-
 	public virtual void Start () {}
 
 	public virtual void Update () {

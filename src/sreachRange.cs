@@ -9,8 +9,6 @@ public class sreachRange : MonoBehaviour {
 	public Light s;
 	public Transform target;
 
-	public sreachRange () {}
-
 	public virtual void Start () {
 		marines.enabled = false;
 		GunShooter.Shooting = false;

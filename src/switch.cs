@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 [System.Serializable]
 public class @switch : MonoBehaviour {
-	public @switch () {}
-
 	public virtual void Start () {}
 
 	public virtual void Update () {}

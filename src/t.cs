@@ -8,8 +8,6 @@ using UnityEngine;
 public class t : MonoBehaviour {
 	public GUITexture touchGesture;
 
-	public t () {}
-
 	public virtual void Start () {}
 
 	public virtual void Update () {

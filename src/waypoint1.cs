@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 [System.Serializable]
 public class waypoint1 : MonoBehaviour {
-	public waypoint1 () {}
-
 	public virtual void Start () {}
 
 	public virtual void Update () {}
