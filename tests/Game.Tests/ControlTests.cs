@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 10 to 12: fire control, aiming and enemy driving, each on a small scene of its own.
+// Fire control, aiming and enemy driving, each on a small scene of its own.
 public class ControlTests
 {
     static LookToTarget Marines()

@@ -2,7 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 3 to 9: a level of the example's, as the engine would run it.
+// Pause, level complete, the tally, damage, pickups and weapons, on a level of the example's as the
+// engine would run it.
 public class LevelTests
 {
     static void ClearEnemies()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 and 2: the main menu and the level selection.
+// The main menu and the level selection.
 public class MenuTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 to 17: cameras, touch controls, car and hit effects, scene effects and the plain parts.
+// Cameras, touch controls, car and hit effects, scene effects and the plain parts.
 public class ViewTests
 {
     static object Private(object script, string field) =>
