@@ -52,15 +52,15 @@ public class GunShooter : MonoBehaviour {
     // nothing fires.
     if (WeaponLauncher2.count==0 && WeaponLauncher2.count<=2)
 {
-    if ((Input.GetKeyDown("x")))
+    if (Input.GetKeyDown("x"))
         Shooting = true;
-    if ((Input.GetKeyDown("z")))
+    if (Input.GetKeyDown("z"))
         Shooting = false;
 
 	
     // Key 2 also selects the Minigun above. CoolDown drops by one per press and never goes below
     // 0.
-    if ((Input.GetKeyDown(KeyCode.Alpha2)))
+    if (Input.GetKeyDown(KeyCode.Alpha2))
     {
         if (CoolDown > 0)
             CoolDown--;
@@ -69,7 +69,7 @@ public class GunShooter : MonoBehaviour {
 
 
     if (Shooting == true)
-        Guns[CurrentGun].gameObject.GetComponent<WeaponLauncher2>().Shoot()   ;
+        Guns[CurrentGun].GetComponent<WeaponLauncher2>().Shoot();
 	
 
 }

@@ -50,6 +50,6 @@ public class GunShooter1 : MonoBehaviour {
     // Shooting is static and shared by every GunShooter1. This class only ever clears it, in
     // Start.
     if (Shooting == true)
-        Guns[CurrentGun].gameObject.GetComponent<WeaponLauncher>().Shoot()   ;
+        Guns[CurrentGun].GetComponent<WeaponLauncher>().Shoot();
 }
 }

@@ -74,7 +74,7 @@ public class OnCollision2 : MonoBehaviour
         // This check comes after the shield and missile handling so those pickups are always
         // taken. From 950 up, health pickups stay in the scene. The top result is 949 + 50 = 999.
         if (DamageManager1.playerHealth >= 950) return;
-        if ((collision.gameObject.tag == "Health"))
+        if (collision.gameObject.tag == "Health")
         {
             audio.PlayOneShot(picksound, 8f);
             DamageManager1.playerHealth += 50;

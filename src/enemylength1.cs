@@ -144,7 +144,7 @@ public class enemylength1 : MonoBehaviour
 				// run.
 				Application.LoadLevel(0);
 				AudioListener.volume = 1f;
-				if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+				if (PlayerPrefs.GetString("SoundOn") == "True")
 				{
 					audio.PlayOneShot(buttonClick, 2f);
 				}
@@ -156,7 +156,7 @@ public class enemylength1 : MonoBehaviour
 				carScript.SetActive(true);
 				AudioListener.volume = 1f;
 				Application.LoadLevel(Application.loadedLevel);
-				if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+				if (PlayerPrefs.GetString("SoundOn") == "True")
 				{
 					audio.PlayOneShot(buttonClick, 2f);
 				}
@@ -168,7 +168,7 @@ public class enemylength1 : MonoBehaviour
 				AudioListener.volume = 1f;
 				// This expects the next level to sit at the following build index.
 				Application.LoadLevel(Application.loadedLevel + 1);
-				if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+				if (PlayerPrefs.GetString("SoundOn") == "True")
 				{
 					audio.PlayOneShot(buttonClick, 2f);
 				}

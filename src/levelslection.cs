@@ -109,7 +109,7 @@ public class levelslection : MonoBehaviour
 		}
 		// A level button is drawn only when the previous level's key reads "true". The locked
 		// texture below uses the same rect, so it covers the slot otherwise.
-		if (Equals(PlayerPrefs.GetString("level1cleared"), "true") && GUI.Button(new Rect(SW * 0.03f, SH * 0.43f, SW * 0.22f, SH * 0.28f), string.Empty, skins.customStyles[13]))
+		if (PlayerPrefs.GetString("level1cleared") == "true" && GUI.Button(new Rect(SW * 0.03f, SH * 0.43f, SW * 0.22f, SH * 0.28f), string.Empty, skins.customStyles[13]))
 		{
 			level2 = true;
 			if ((level1 || level3) || (level4 || level5))
@@ -120,7 +120,7 @@ public class levelslection : MonoBehaviour
 				level5 = false;
 			}
 		}
-		if (Equals(PlayerPrefs.GetString("level2cleared"), "true") && GUI.Button(new Rect(SW * 0.37f, SH * 0.3f, SW * 0.22f, SH * 0.28f), string.Empty, skins.customStyles[14]))
+		if (PlayerPrefs.GetString("level2cleared") == "true" && GUI.Button(new Rect(SW * 0.37f, SH * 0.3f, SW * 0.22f, SH * 0.28f), string.Empty, skins.customStyles[14]))
 		{
 			level3 = true;
 			if ((level1 || level2) || (level4 || level5))
@@ -131,7 +131,7 @@ public class levelslection : MonoBehaviour
 				level5 = false;
 			}
 		}
-		if (Equals(PlayerPrefs.GetString("level3cleared"), "true") && GUI.Button(new Rect(SW * 0.38f, SH * 0.7f, SW * 0.22f, SH * 0.28f), string.Empty, skins.customStyles[15]))
+		if (PlayerPrefs.GetString("level3cleared") == "true" && GUI.Button(new Rect(SW * 0.38f, SH * 0.7f, SW * 0.22f, SH * 0.28f), string.Empty, skins.customStyles[15]))
 		{
 			level4 = true;
 			if ((level1 || level2) || (level3 || level5))
@@ -142,7 +142,7 @@ public class levelslection : MonoBehaviour
 				level5 = false;
 			}
 		}
-		if (Equals(PlayerPrefs.GetString("level4cleared"), "true") && GUI.Button(new Rect(SW * 0.15f, SH * 0.1f, SW * 0.28f, SH * 0.34f), string.Empty, skins.customStyles[16]))
+		if (PlayerPrefs.GetString("level4cleared") == "true" && GUI.Button(new Rect(SW * 0.15f, SH * 0.1f, SW * 0.28f, SH * 0.34f), string.Empty, skins.customStyles[16]))
 		{
 			level5 = true;
 			if ((level1 || level2) || (level3 || level4))
@@ -174,7 +174,7 @@ public class levelslection : MonoBehaviour
 		if (GUI.Button(new Rect(SW * 0.675f, SH * 0.83f, SW * 0.27f, SH * 0.09f), string.Empty, skins.customStyles[11]))
 		{
 			Application.LoadLevel(0);
-			if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				audio.PlayOneShot(buttonClick, 2f);
 			}
@@ -203,7 +203,7 @@ public class levelslection : MonoBehaviour
 			{
 				Application.LoadLevelAsync(6);
 			}
-			if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				audio.PlayOneShot(buttonClick, 2f);
 			}
@@ -224,7 +224,7 @@ public class levelslection : MonoBehaviour
 			{
 				counter = 4;
 			}
-			if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				audio.PlayOneShot(buttonClick, 2f);
 			}
@@ -239,7 +239,7 @@ public class levelslection : MonoBehaviour
 			b = true;
 			print("counter:" + counter);
 			counter--;
-			if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				audio.PlayOneShot(buttonClick, 2f);
 			}

@@ -8,11 +8,9 @@ public class light : MonoBehaviour
 {
     public virtual void Start()
     {
-        return;
     }
     public virtual void Update()
     {
-        return;
     }
     public virtual void Main()
     {

@@ -11,7 +11,6 @@ public class look : MonoBehaviour
     }
     public virtual void Start()
     {
-        return;
     }
     public virtual void Update()
     {

@@ -51,7 +51,7 @@ public class mainscript : MonoBehaviour
 			// undone together on resume.
 			Time.timeScale = 0;
 			isPause = true;
-			if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				audio.PlayOneShot(buttonClick, 2f);
 			}
@@ -76,7 +76,7 @@ public class mainscript : MonoBehaviour
 			StartCoroutine(Load());
 			Application.LoadLevel(0);
 			AudioListener.volume = 1f;
-			if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				audio.PlayOneShot(buttonClick, 2f);
 			}
@@ -87,7 +87,7 @@ public class mainscript : MonoBehaviour
 		{
 			Time.timeScale = 1;
 			isPause = false;
-			if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				audio.PlayOneShot(buttonClick, 2f);
 			}
@@ -99,7 +99,7 @@ public class mainscript : MonoBehaviour
 			StartCoroutine(Load());
 			AudioListener.volume = 1f;
 			Application.LoadLevel(Application.loadedLevel);
-			if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				audio.PlayOneShot(buttonClick, 2f);
 			}
@@ -119,7 +119,7 @@ public class mainscript : MonoBehaviour
 			StartCoroutine(Load());
 			Application.LoadLevel(0);
 			AudioListener.volume = 1f;
-			if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				audio.PlayOneShot(buttonClick, 2f);
 			}
@@ -131,7 +131,7 @@ public class mainscript : MonoBehaviour
 			Time.timeScale = 1;
 			AudioListener.volume = 1f;
 			Application.LoadLevel(Application.loadedLevel);
-			if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				audio.PlayOneShot(buttonClick, 2f);
 			}
@@ -143,7 +143,7 @@ public class mainscript : MonoBehaviour
 			Time.timeScale = 1;
 			AudioListener.volume = 1f;
 			Application.LoadLevel(Application.loadedLevel + 1);
-			if (Equals(PlayerPrefs.GetString("SoundOn"), "True"))
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				audio.PlayOneShot(buttonClick, 2f);
 			}
